@@ -38,12 +38,14 @@ public class InAppController : MonoBehaviour
 		if(Instance)
 			DestroyImmediate(gameObject);
 		else
+		{
 			DontDestroyOnLoad(gameObject);
 		
-		//------------------------------
-		//Store the selt on Instance
-		//------------------------------
-		Instance = this;
+			//------------------------------
+			//Store the selt on Instance
+			//------------------------------
+			Instance = this;
+		}
 	}
 	#endregion
 	

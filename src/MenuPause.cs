@@ -15,7 +15,7 @@ public class MenuPause : MonoBehaviour
 		Time.timeScale = 1;
 		
 		//Liga o foguete
-		AudioController.Instance.SoundRocket(false);
+		AudioController.Instance.SoundRocket(true);
 
 		//Continua o jogo
 		gameController.StartGame 	= true;

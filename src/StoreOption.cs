@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StoreOption : MonoBehaviour 
+{
+	
+	#region Public Vars
+	public int id;
+	#endregion
+}
