@@ -45,7 +45,7 @@ public class MenuPlayer : MonoBehaviour
 			
 			//Lauco para preencher todo o array
 			for(int i=0; i<count; i++)
-				DataSave.Instance.rockets[ i ] = (i == 0) ? true : false;
+				DataSave.Instance.rockets[ i ] = (i == 0);
 
 			//Salvar dados no banco
 			DataSave.Instance.Save();

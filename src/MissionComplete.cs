@@ -13,7 +13,7 @@ public class MissionComplete : MonoBehaviour {
 		if (!mission.isFinish) {
 			// Visible only when the last round finished a mission; isComplete stays set until
 			// NextMission clears it.
-			gameObject.SetActive(mission.isComplete ? true : false);
+			gameObject.SetActive(mission.isComplete);
 			labelText.text = mission.label;
 		}
 		else {

@@ -68,9 +68,9 @@ public class MissionController : MonoBehaviour {
 		}
 		else {
 			isComplete = false;
-			label = (string)json.data[0][now]["label"];
+			label = json.data[0][now]["label"];
 			targetGoal = json.data[0][now]["goal"].AsInt;
-			typeMission = (string)json.data[0][now]["type"];
+			typeMission = json.data[0][now]["type"];
 		}
 	}
 

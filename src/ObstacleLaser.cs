@@ -23,7 +23,7 @@ public class ObstacleLaser : MonoBehaviour
 	void Update()
 	{
 		//Status laser
-		status = ( index < (delay/div) ) ? false : true;
+		status = index >= (delay/div);
 		
 		//Pausar collider
 		gameObject.GetComponent<BoxCollider2D>().enabled = status;

@@ -64,7 +64,7 @@ public class ObstaclesController : MonoBehaviour
 		
 		//Atribuir proximo
 		spaceNext 		= (int) Random.Range(spaceDiff, spaceFixed);
-		obstacleId 		= (int) Random.Range(0, level);
+		obstacleId 		= Random.Range(0, level);
 		
 		//Obstaculo da metade == levar para a posicao central
 		obstaclePos 	= (obstacleId == 4) ? position + 2 : position;
