@@ -65,9 +65,7 @@ public class MenuPlayer : MonoBehaviour
 			if(DataSave.Instance.rockets[ i ])
 			{	
 				//Caso tiver comprada, mostrar as opceos de "player" do codigo
-				int idOption 	= obj.GetComponent<PlayerOption>().id;
-				
-				if(DataSave.Instance.player == idOption)
+				if(DataSave.Instance.player == obj.GetComponent<PlayerOption>().id)
 					obj.GetComponent<PlayerOption>().Selected();
 				else
 					obj.GetComponent<PlayerOption>().Purchased();

@@ -70,8 +70,7 @@ public class ObstaclesController : MonoBehaviour
 		obstaclePos 	= (obstacleId == 4) ? position + 2 : position;
 
 		//Criar um obstaculo
-		ResourcePool pool = obstacles[ obstacleId ];
-		obj = pool.FirstAvailable;
+		obj = obstacles[ obstacleId ].FirstAvailable;
 		
 		//Adicionar em uma posicao
 		obj.transform.position = new Vector3(0, obstaclePos, -0.3f);
@@ -99,10 +98,8 @@ public class ObstaclesController : MonoBehaviour
 	//------------------------------------------------------------------
 	void AddCoin()
 	{
-		float y;
-		
 		//Posicao da moeda
-		y = obstaclePos + Random.Range(0, 6);
+		float y = obstaclePos + Random.Range(0, 6);
 		
 		if(obstacleId == 4)
 			y = obstaclePos;
